@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace SteamGrid
 {
@@ -36,6 +37,9 @@ namespace SteamGrid
                     bmpColor[i, j] = bmp.GetPixel(i, j);
                 }
             }
+            //Keep the picture's format for the tiles, then release the picture
+            ImageFormat format = bmp.RawFormat;
+            bmp.Dispose();
 
             //variable y and x represent the max number of strips that the image can be split into
             x = (bmpColor.GetLength(0) + 50) / 275;
@@ -81,7 +85,8 @@ namespace SteamGrid
                         bmp.SetPixel(j, k, temp[j, k]);
                     }
                 }
-                bmp.Save(temppath);
+                bmp.Save(temppath, format);
+                bmp.Dispose();
             }
         }
     }

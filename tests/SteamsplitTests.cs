@@ -42,5 +42,23 @@ namespace SteamGrid.Tests
                         Assert.Equal(TileColor(1, 1).ToArgb(), tile4.GetPixel(x, y).ToArgb());
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void JpgPictureGivesJpgTiles()
+        {
+            String dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(dir, "images"));
+            using (Bitmap picture = new Bitmap(225, 335))
+                picture.Save(Path.Combine(dir, "images", "Example.jpg"), ImageFormat.Jpeg);
+
+            String before = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { Program.Steamsplit("Example.jpg"); }
+            finally { Environment.CurrentDirectory = before; }
+
+            using (Bitmap tile = new Bitmap(Path.Combine(dir, "images", "Example0.jpg")))
+                Assert.Equal(ImageFormat.Jpeg, tile.RawFormat);
+            Directory.Delete(dir, true);
+        }
     }
 }
