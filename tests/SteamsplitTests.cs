@@ -10,26 +10,35 @@ namespace SteamGrid.Tests
     {
         static Color TileColor(int column, int row) => Color.FromArgb(255, 40 + 50 * column, 60 + 60 * row, 200);
 
-        [Fact]
-        public void SplitsPictureIntoTilesColumnByColumn()
+        // Saves the picture as images/name in a new folder and splits it from there
+        static String Split(Bitmap picture, String name, ImageFormat format)
         {
             String dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "images"));
-            using (Bitmap picture = new Bitmap(1050, 1055))
-            using (Graphics g = Graphics.FromImage(picture))
-            {
-                g.Clear(Color.Black);
-                for (int column = 0; column < 4; column++)
-                    for (int row = 0; row < 3; row++)
-                        using (Brush brush = new SolidBrush(TileColor(column, row)))
-                            g.FillRectangle(brush, 275 * column, 360 * row, 225, 335);
-                picture.Save(Path.Combine(dir, "images", "Example.png"), ImageFormat.Png);
-            }
-
+            picture.Save(Path.Combine(dir, "images", name), format);
             String before = Environment.CurrentDirectory;
             Environment.CurrentDirectory = dir;
-            try { Program.Steamsplit("Example.png"); }
+            try { Program.Steamsplit(name); }
             finally { Environment.CurrentDirectory = before; }
+            return dir;
+        }
+
+        [Fact]
+        public void SplitsPictureIntoTilesColumnByColumn()
+        {
+            String dir;
+            using (Bitmap picture = new Bitmap(1050, 1055))
+            {
+                using (Graphics g = Graphics.FromImage(picture))
+                {
+                    g.Clear(Color.Black);
+                    for (int column = 0; column < 4; column++)
+                        for (int row = 0; row < 3; row++)
+                            using (Brush brush = new SolidBrush(TileColor(column, row)))
+                                g.FillRectangle(brush, 275 * column, 360 * row, 225, 335);
+                }
+                dir = Split(picture, "Example.png", ImageFormat.Png);
+            }
 
             // The picture itself and exactly 12 tiles
             Assert.Equal(13, Directory.GetFiles(Path.Combine(dir, "images")).Length);
@@ -46,15 +55,9 @@ namespace SteamGrid.Tests
         [Fact]
         public void JpgPictureGivesJpgTiles()
         {
-            String dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(dir, "images"));
+            String dir;
             using (Bitmap picture = new Bitmap(225, 335))
-                picture.Save(Path.Combine(dir, "images", "Example.jpg"), ImageFormat.Jpeg);
-
-            String before = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
-            try { Program.Steamsplit("Example.jpg"); }
-            finally { Environment.CurrentDirectory = before; }
+                dir = Split(picture, "Example.jpg", ImageFormat.Jpeg);
 
             using (Bitmap tile = new Bitmap(Path.Combine(dir, "images", "Example0.jpg")))
                 Assert.Equal(ImageFormat.Jpeg, tile.RawFormat);
