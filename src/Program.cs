@@ -14,8 +14,8 @@ namespace SteamGrid
         }
         public static void Steamsplit(String path)
         {
-            String bln = "images/";
-            path = bln+path;
+            String folder = "images/";
+            path = folder+path;
             Console.WriteLine(path);
             //Create a Bitmap object
             Bitmap bmp = new Bitmap(path);
